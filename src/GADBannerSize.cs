@@ -1,0 +1,11 @@
+/// <summary>
+/// Starts at 1, so default(GADBannerSize) is 0 with no name.
+/// </summary>
+public enum GADBannerSize
+{
+    BANNER = 1,
+    SMART_BANNER = 2,
+    FULL_BANNER = 3,
+    LEADERBOARD = 4,
+    MEDIUM_RECTANGLE = 5,
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Values rise towards STATE_CONNECTED, which is the highest at 3.
+/// </summary>
+public enum GPConnectionState
+{
+	STATE_UNCONFIGURED = 0,
+    STATE_DISCONNECTED = 1,
+    STATE_CONNECTING = 2,
+    STATE_CONNECTED = 3
+}
