@@ -375,7 +375,7 @@ public class CharacterSelection : MonoBehaviour
 			titleImg.GetComponent<Renderer>().material.mainTexture = Title_Lang[8];
 		break;
 		case "Hindi":
-			titleImg.GetComponent<Renderer>().material.mainTexture = Title_Lang[0];
+			titleImg.GetComponent<Renderer>().material.mainTexture = Title_Lang[9];
 		break;
 		case "German":
 			titleImg.GetComponent<Renderer>().material.mainTexture = Title_Lang[10];
