@@ -8,6 +8,12 @@ namespace Host
 		public static void Register()
 		{
 			Player.Scenes["Home"] = HomeScene.Setup;
+			Player.Scenes["Room"] = RoomScene.Setup;
+			Player.Scenes["BathRoom"] = BathRoomScene.Setup;
+			Player.Scenes["Kitchen"] = KitchenScene.Setup;
+			Player.Scenes["SchoolStreet"] = SchoolStreetScene.Setup;
+			Player.Scenes["ClassRoom"] = ClassRoomScene.Setup;
+			Player.Scenes["LibraryScene"] = LibraryScene.Setup;
 		}
 	}
 }
