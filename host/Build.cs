@@ -138,6 +138,14 @@ namespace Host
 			return kid;
 		}
 
+		public static Transform Part(this GameObject kid, string name)
+		{
+			for (int i = 0; i < kid.transform.childCount; i++)
+				if (kid.transform.GetChild(i).name == name)
+					return kid.transform.GetChild(i);
+			return null;
+		}
+
 		public static SkinnedMeshRenderer Mesh(this GameObject kid)
 		{
 			return kid.transform.GetChild(0).GetComponent<SkinnedMeshRenderer>();

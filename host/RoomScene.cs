@@ -55,6 +55,7 @@ namespace Host
 			room.BacktobedPos = Obj("BacktobedPos", 1.2f, 0, 26f).transform;
 			room.IndicationKid = Obj("IndicationKid", 1.3f, 2.5f, 27.7f).Off();
 			room.BedCollider = bed;
+			bed.AddComponent<ButtonScript>().ScriptRef = room.gameObject;
 			room.FootStand = Obj("FootStand", 1.5f, 0, 27f);
 		}
 	}

@@ -14,6 +14,9 @@ namespace Host
 			Player.Scenes["SchoolStreet"] = SchoolStreetScene.Setup;
 			Player.Scenes["ClassRoom"] = ClassRoomScene.Setup;
 			Player.Scenes["LibraryScene"] = LibraryScene.Setup;
+			Player.Scenes["2dShapes"] = ShapesScene.Setup;
+			Player.Scenes["Canteen"] = CanteenScene.Setup;
+			Player.Scenes["PlayGround"] = PlayGroundScene.Setup;
 		}
 	}
 }

@@ -44,6 +44,19 @@ namespace Tests
 			Player.LoadLevel(scene);
 		}
 
+		/// <summary>
+		/// Starts on "Room", as the day does, and loads the scene with what the bedroom keeps: the audio
+		/// manager, the button bar and, for the bathroom and the kitchen, the kid.
+		/// </summary>
+		public static void Enter(string scene, System.Action statics = null)
+		{
+			Start("Room", statics);
+			if (scene != "BathRoom" && scene != "Kitchen")
+				Object.Destroy(GameObject.Find("Character"));
+			Do("wait 0.1");
+			Player.LoadLevel(scene);
+		}
+
 		/// <summary>Plays the commands and returns the lines they printed.</summary>
 		public static List<string> Do(params string[] commands)
 		{
