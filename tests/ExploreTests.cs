@@ -10,7 +10,7 @@ namespace Tests
 			string file = "/tmp/explore/cmds.txt";
 			if (!File.Exists(file)) return;
 			string[] lines = File.ReadAllLines(file);
-			Play.Enter(lines[0]);
+			Play.Enter(lines[0], () => Main_Screen.MiniGames = 1);
 			Play.Do(lines);
 			File.WriteAllLines("/tmp/explore/out.txt", Play.Lines);
 		}

@@ -46,13 +46,15 @@ namespace Tests
 
 		/// <summary>
 		/// Starts on "Room", as the day does, and loads the scene with what the bedroom keeps: the audio
-		/// manager, the button bar and, for the bathroom and the kitchen, the kid.
+		/// manager, the button bar (hidden for the mini-games, as the classroom and library leave it)
+		/// and, for the bathroom and the kitchen, the kid.
 		/// </summary>
 		public static void Enter(string scene, System.Action statics = null)
 		{
 			Start("Room", statics);
 			if (scene != "BathRoom" && scene != "Kitchen")
 				Object.Destroy(GameObject.Find("Character"));
+			UIController.Instance.AllBtns.SetActive(scene != "2dShapes");
 			Do("wait 0.1");
 			Player.LoadLevel(scene);
 		}
