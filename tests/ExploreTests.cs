@@ -11,7 +11,7 @@ namespace Tests
 			if (!File.Exists(file)) return;
 			string[] lines = File.ReadAllLines(file);
 			Play.Enter(lines[0], () => Main_Screen.MiniGames = 1);
-			Play.Do(lines);
+			foreach (string l in lines) { Play.Do(l); if (l.StartsWith("show Swing")) Play.Lines.Add("factor " + Swing_Manager.Instance.factor); }
 			File.WriteAllLines("/tmp/explore/out.txt", Play.Lines);
 		}
 	}
