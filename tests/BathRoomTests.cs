@@ -114,7 +114,8 @@ namespace Tests
 			Play.Do("wait 0.2", "tap Door", "wait 6.2");
 			Assert.True(Play.Printed("sound ObjSource: FreshNow"));
 			Assert.Equal("Room", Player.LoadedLevel);
-			Assert.NotNull(Play.Obj("DressDoor"));
+			Assert.True(Bathroom.LegsDone);
+			Assert.True(Play.Printed("particles WardrobeParticle"));
 		}
 	}
 }
