@@ -215,7 +215,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material own;
-		public bool enabled = true;
 		/// <summary>The renderer's material; a new blank one when none was given.</summary>
 		public Material material
 		{

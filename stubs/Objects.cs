@@ -131,7 +131,6 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component

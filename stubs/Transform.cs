@@ -53,8 +53,6 @@ namespace UnityEngine
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, point);
