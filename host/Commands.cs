@@ -71,11 +71,17 @@ namespace Host
 			return go;
 		}
 
+		/// <summary>Where a tap aims: the middle of the object's collider, or else its position.</summary>
+		static Vector3 Center(GameObject go)
+		{
+			Collider col = go.GetComponent<Collider>();
+			return col != null ? go.transform.TransformPoint(col.center) : go.transform.position;
+		}
+
 		/// <summary>The object's screen point through the camera that sees it, the highest depth first.</summary>
 		static bool Aim(GameObject go, out Camera seenBy, out Vector3 point)
 		{
-			Collider col = go.GetComponent<Collider>();
-			Vector3 world = col != null ? go.transform.TransformPoint(col.center) : go.transform.position;
+			Vector3 world = Center(go);
 			seenBy = null;
 			point = Vector3.zero;
 			foreach (Camera cam in Player.Cameras())
@@ -128,8 +134,7 @@ namespace Host
 			if (go == null || target == null || !Aim(go, out cam, out from))
 				return;
 			Under(from, go);
-			Collider col = target.GetComponent<Collider>();
-			Vector3 to = cam.WorldToScreenPoint(col != null ? target.transform.TransformPoint(col.center) : target.transform.position);
+			Vector3 to = cam.WorldToScreenPoint(Center(target));
 			Player.Pointer = from;
 			Player.ButtonHeld = true;
 			Player.Frame();
