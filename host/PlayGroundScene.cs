@@ -18,8 +18,8 @@ namespace Host
 			foreach (GameObject kid in kids)
 			{
 				kid.AddComponent<NavMeshAgent>();
-				// The hand reaches the stairs' rail only where the kid stands at the stairs.
-				kid.Part("Hand").localPosition = new Vector3(0, 1.25f, 0);
+				// The hand reaches the stairs' rail only where the kid stands at the stairs and turns to them.
+				kid.Part("Hand").localPosition = new Vector3(0, 1.25f, 1);
 			}
 			GameObject trampoline = Obj("Trumpoline", -10, 0.5f, 70).Box(true, false, 3, 1, 3);
 			GameObject carousel = Obj("Carousel", 9, 1, 72);
@@ -40,7 +40,9 @@ namespace Host
 			Way way = Obj("Way", 0, 0, 0).AddComponent<Way>();
 			way.Points = new[] { Obj("Way1", -7, 3, 87).transform, Obj("Way2", -6, 1.5f, 90).transform, Obj("Way3", -5, 0, 92).transform };
 			way.enabled = false;
-			StairCollide stairs = Obj("Stairs", -8, 1.25f, 82).Box(true, true, 0.05f, 0.5f, 0.05f).Add<StairCollide>();
+			// In front of SlippingTrackPos, where the kid faces on arrival, and wide enough to meet the hand
+			// wherever the agent counts the kid as arrived, up to 0.1 short.
+			StairCollide stairs = Obj("Stairs", -7, 1.25f, 82).Box(true, true, 0.2f, 0.5f, 0.2f).Add<StairCollide>();
 			stairs.Destination = Obj("TrackTop", -8, 4, 84).transform;
 			stairs.Wayscript = way;
 

@@ -190,6 +190,8 @@ public class Playground : MonoBehaviour {
 		SatOnCrousel = false;
 		SatOnSeasaw = false;
 		SatOnJhula = false;
+		OnSlide = false;
+		OnTrack = false;
 	}
 
 	void RandomSoundForJoy(){

@@ -242,7 +242,7 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f;
 		Vector3 destination;
-		bool hasPath;
+		internal bool hasPath;
 		public bool pathPending { get { return false; } }
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0; } }
 

@@ -34,7 +34,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
@@ -143,6 +142,8 @@ namespace UnityEngine
 			{
 				if (isEnabled == value) return;
 				isEnabled = value;
+				// Unity's agent drops its path when it is disabled.
+				if (!value && this is NavMeshAgent agent) agent.hasPath = false;
 				if (this is MonoBehaviour mb && gameObject.activeInHierarchy && !Player.loading)
 				{
 					if (value) Player.Activate(mb); else Player.Deactivate(mb);

@@ -137,6 +137,36 @@ namespace Tests
 		}
 
 		[Fact]
+		public void After_a_change_of_mind_the_ride_tapped_last_plays()
+		{
+			Play.Enter("PlayGround");
+			Play.Do("wait 0.1", "tap Slide", "wait 1", "tap Ground", "tap Sliping_Track_Swing", "wait 20");
+			Assert.False(Play.Printed("sound ObjSource: PlayOnSlide"));
+			Assert.Equal(3, Kid.GetInteger("SlippingTrack"));
+		}
+
+		[Fact]
+		public void The_slipping_track_is_climbed_coming_from_the_swing()
+		{
+			Play.Enter("PlayGround");
+			Play.Do("wait 0.1", "tap Swing", "wait 21.5", "tap GetOff", "wait 5.5", "tap Sliping_Track_Swing", "wait 20");
+			Assert.Equal(Play.Obj("Way3").transform.position, Kid.transform.position);
+			Assert.True(Ground.isActive);
+		}
+
+		[Fact]
+		public void Off_the_carousel_the_kid_stays_until_the_next_tap()
+		{
+			Play.Enter("PlayGround");
+			Play.Do("wait 0.1", "tap StandCrousel", "wait 30", "tap GetOff");
+			for (int i = 0; i < 300 && Kid.transform.parent != null; i++)
+				Play.Do("wait 0.1");
+			Vector3 off = Kid.transform.position;
+			Play.Do("wait 4");
+			Assert.Equal(off, Kid.transform.position);
+		}
+
+		[Fact]
 		public void Next_on_the_bar_goes_to_the_bus_home()
 		{
 			Play.Enter("PlayGround");
