@@ -16,6 +16,9 @@ namespace Host
 			Kept.ButtonBar();
 			Camera cam = Cam("MainCam", 0, 5, 17);
 			GameObject[] kids = Each(5, i => Kid("Character", 0.149f, 1.4f, 27.69f).At(0, 180, 0));
+			// The sleeping kid hears no tap: BedRoom turns its collider on after the wake-up.
+			foreach (GameObject kid in kids)
+				kid.GetComponent<Collider>().enabled = false;
 			GameObject bed = Obj("Bed", 0.5f, 0.5f, 27.5f).Box(false, false, 2, 1, 3);
 			GameObject clock = Obj("Table_Alarm_Watch", -0.5f, 1.8f, 27f).Box(false, false, 0.3f, 0.3f, 0.3f);
 			GameObject door = Obj("Door_1_1", 5.5f, 1.2f, 22f).Box(false, false, 1, 2.4f, 0.2f);

@@ -567,11 +567,9 @@ public class Bathroom : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each pass mouths twice over 1.2 s and then increments GargleCounter. On the first pass it
-	/// starts a second pass and carries on at the same time, so two copies run the rest of the
-	/// sequence. The copy that reaches the check first resets the counter to 0, which makes
-	/// AfterGargle play only when the timing lets the count still read 2. GetOffWashBasin is also
-	/// started by both copies.
+	/// Each pass mouths twice over 1.2 s and then increments GargleCounter. The first pass starts a
+	/// second one and ends there; the second gargles, plays AfterGargle, resets the counter and
+	/// starts GetOffWashBasin.
 	/// </summary>
 	public IEnumerator GargleNow()
 	{
@@ -591,9 +589,9 @@ public class Bathroom : MonoBehaviour
 		GargleCounter++;
 
 		if (GargleCounter < 2) {
-			// StopCoroutine is given a new enumerator here, not the running one.
-			StopCoroutine (GargleNow ());
+			// The first pass hands on to the second and ends here.
 			StartCoroutine (GargleNow ());
+			yield break;
 		} else {
 			BoyAnimator.CrossFade ("Gargling", 0f);
 			KidMeshRenderer.SetBlendShapeWeight (8, 100f);

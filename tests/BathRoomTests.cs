@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -18,10 +19,16 @@ namespace Tests
 			Play.Do("tap Toilet/Next", "wait 3.2", "tap Wash_Basin", "wait 8");
 		}
 
-		static void ToTub()
+		static List<string> ThroughTheGargle()
 		{
 			ToBasin();
-			Play.Do("tap WaterTap", "tap WaterTap", "drag Toothbrush Tooth_Paste", "tap Tooth_Paste", "wait 4.5", "drag Toothbrush Teeth 2", "tap glass", "wait 12", "tap Curtain", "wait 7.5");
+			return Play.Do("tap WaterTap", "tap WaterTap", "drag Toothbrush Tooth_Paste", "tap Tooth_Paste", "wait 4.5", "drag Toothbrush Teeth 2", "tap glass", "wait 12");
+		}
+
+		static void ToTub()
+		{
+			ThroughTheGargle();
+			Play.Do("tap Curtain", "wait 7.5");
 		}
 
 		[Fact]
@@ -82,6 +89,14 @@ namespace Tests
 			Assert.Equal(99f, Play.Get<SkinnedMeshRenderer>("glass").GetBlendShapeWeight(0));
 			Play.Do("wait 8");
 			Assert.True(Play.Obj("Curtain").GetComponent<Collider>().enabled);
+		}
+
+		[Fact]
+		public void The_wash_basin_ends_once_after_the_gargle()
+		{
+			List<string> lines = ThroughTheGargle();
+			Assert.Single(lines, l => l.EndsWith("particles AfterGargle"));
+			Assert.Single(lines, l => l.EndsWith("sound ObjSource: ParticleSound"));
 		}
 
 		[Fact]

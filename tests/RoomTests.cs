@@ -37,6 +37,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void The_sleeping_kid_hears_no_tap_before_the_alarm()
+		{
+			Play.Start("Room");
+			Play.Do("wait 5", "tap Character");
+			Assert.False(Play.Printed("sound ObjSource: GoodMorning"));
+		}
+
+		[Fact]
 		public void After_the_bath_dress_pack_six_books_and_go_to_the_kitchen()
 		{
 			Play.Start("Room", () => Bathroom.LegsDone = true);
