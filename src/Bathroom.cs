@@ -876,14 +876,15 @@ public class Bathroom : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Resets the counters and flags that decide step completion. HandDone and LegsDone are static
-	/// and survive scene reloads, so a new run starts clean only if this has been called.
+	/// Resets the counters and flags that decide step completion. HandDone, LegsDone and PottyDone are
+	/// static and survive scene reloads, so a new run starts clean only if this has been called.
 	/// </summary>
 	public void BackToHomeFunc()
 	{
 		BrushOn = false;
 		HandDone = false;
 		LegsDone = false;
+		PottyDone = false;
 		PressureInc = 0;
 		GargleCounter = 0;
 	}

@@ -525,6 +525,8 @@ public class BedRoom : MonoBehaviour {
 		// path.
 		StreetView.BackHome=false;
 		Bathroom.LegsDone=false;
+		Bathroom.HandDone=false;
+		Bathroom.PottyDone=false;
 		Playground.PlaygroundPlayed=false;
 		BoySkinMesh.SetBlendShapeWeight(0,100);
 		BoySkinMesh.SetBlendShapeWeight(2,100);

@@ -56,13 +56,17 @@ public class UIController : MonoBehaviour
 	void ShowButtons()
 	{
 		AllBtns.SetActive(true);
+		FollowAudioOn();
 	}
 
 	public void Action_Home()
 	{
 		if (BedRoom.Instance != null)
 			BedRoom.Instance.BackToHomeFunc();
-		if (Bathroom.Instance != null)
+		// The kept kid and the bathroom's static flags outlive their scenes; the controllers of a
+		// scene that has gone still hold them, so they are let go from any scene.
+		Destroy(BedRoom.Instance.CharacterGO);
+		if (!ReferenceEquals(Bathroom.Instance, null))
 			Bathroom.Instance.BackToHomeFunc();
 		if (StreetView.Instance != null)
 			StreetView.Instance.BackToHomeFunc();
@@ -75,6 +79,15 @@ public class UIController : MonoBehaviour
 	{
 		CharacterSelection.AudioOn = !CharacterSelection.AudioOn;
 		AudioListener.volume = CharacterSelection.AudioOn ? 1f : 0f;
+		FollowAudioOn();
+	}
+
+	/// <summary>
+	/// The Sound material and the kept sources' mute follow CharacterSelection.AudioOn, which the home
+	/// screen may have changed while the bar was away.
+	/// </summary>
+	void FollowAudioOn()
+	{
 		Sound.GetComponent<Renderer>().material = CharacterSelection.AudioOn ? SoundOn : SoundOff;
 		if (CharacterSelection.AudioOn)
 			AudioManagerScript.Instance.UnMuteAll();

@@ -26,6 +26,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Home_after_the_bath_lets_the_kid_go_and_the_next_day_rings_with_the_sound_chosen_at_home()
+		{
+			Play.Enter("BathRoom", () => Bathroom.LegsDone = Bathroom.HandDone = Bathroom.PottyDone = true);
+			Player.LoadLevel("Kitchen");
+			Play.Do("wait 1", "tap Sound", "tap Home", "wait 0.5");
+			Assert.Null(Play.Obj("Character"));
+			Play.Do("tap SoundBtn", "tap NextToPlayArea", "wait 5");
+			Assert.True(Play.Printed("sound ObjSource: AlarmClip"));
+			Assert.Equal("SoundOn", Play.Get<Renderer>("Sound").material.name);
+		}
+
+		[Fact]
 		public void Sound_off_holds_in_the_next_scene_and_on_again()
 		{
 			Play.Start("Room");

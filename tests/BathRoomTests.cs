@@ -56,6 +56,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void The_second_morning_counts_no_tissue_before_the_presses()
+		{
+			Play.Start("Room", () => { StreetView.BackHome = true; Bathroom.LegsDone = Bathroom.HandDone = Bathroom.PottyDone = true; });
+			Play.Do("wait 1", "tap Bed", "wait 24", "tap Table_Alarm_Watch", "wait 7", "tap Character", "wait 2", "tap Door_1_1", "wait 6");
+			Assert.Equal("BathRoom", Player.LoadedLevel);
+			Play.Do("tap Toilet_Door", "wait 7.5", "drag Tissue DustbinPos", "wait 2.5");
+			Assert.Equal(0, ToiletPaperDrag.TissueUsed);
+		}
+
+		[Fact]
 		public void Next_gets_the_kid_out_of_the_toilet()
 		{
 			ToToilet();
