@@ -294,9 +294,8 @@ public class Bathroom : MonoBehaviour
 
 	void StopPressure()
 	{
-		// The loop sets weights 90 down to 10 in one frame, so only the last value (10) is
-		// visible. Shapes 4 and 7 are left at 10, not 0.
-		for (int i = 90; i > 0; i-=10) {
+		// The loop sets weights 90 down to 0 in one frame, so only the last value (0) is visible.
+		for (int i = 90; i >= 0; i-=10) {
 			KidMeshRenderer.SetBlendShapeWeight (4, i);
 			KidMeshRenderer.SetBlendShapeWeight (7, i);
 			BedRoom.Instance.EyelashSkinMesh.SetBlendShapeWeight (0, 0f);
@@ -351,11 +350,14 @@ public class Bathroom : MonoBehaviour
 
 	/// <summary>
 	/// Reachable both from NextButton (Action_Next) and from the delayed flush. Hiding NextButton
-	/// first keeps a second path from running the exit again.
+	/// and switching off the flush and the potty tap first keeps a second path from running the
+	/// exit or the potty again.
 	/// </summary>
 	void GetOut()
 	{
 		NextButton.SetActive (false);
+		FlushObj.GetComponent<Collider> ().enabled = false;
+		Boy.GetComponent<Collider> ().enabled = false;
 		Debug.Log ("Get Out From toilet");
 		KidMeshRenderer.SetBlendShapeWeight (5, 0f);
 		InputX.enabled = true;

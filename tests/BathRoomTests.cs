@@ -66,12 +66,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Next_gets_the_kid_out_of_the_toilet()
+		public void Next_gets_the_kid_out_of_the_toilet_once()
 		{
 			ToToilet();
 			Play.Do("tap Toilet/Next", "wait 3.2");
 			Assert.True(Play.Printed("sound ObjSource: AllDone"));
 			Assert.Null(Play.Obj("Toilet/Next"));
+			Play.Do("tap Character", "wait 3.2");
+			Assert.False(Play.Printed("sound ObjSource: StomachPain"));
+
+			ToToilet();
+			Play.Do("tap Character", "wait 3.2", "tap Character", "wait 3.2", "tap Character", "wait 3.2");
+			for (int i = 0; i < 3; i++)
+				Play.Do("drag Tissue DustbinPos", "wait 2.5");
+			Play.Do("tap Toilet/Next", "wait 3.2", "tap Flush_Handle", "wait 6");
+			Assert.Single(Play.Lines, l => l.EndsWith("log Get Out From toilet"));
 		}
 
 		[Fact]
