@@ -58,6 +58,8 @@ public class MiniGame2 : MonoBehaviour
     {
         Score2 = 0;
         NextButton.SetActive(false);
+        // A Next still due from the last round must not come back after the reset.
+        CancelInvoke("EnableNext");
          // Stops any label animation still running before the labels are rewritten.
          StopAllCoroutines();
         for (int a = 0; a < 3; a++)

@@ -21,8 +21,9 @@ public class MiniGame3 : MonoBehaviour {
 	public Transform[] Trans_Drag;
 	private Vector3 Actual_Scale;
 	/// <summary>
-	/// Start positions of the three drag options, captured in Generate_Random after they are
-	/// shuffled; a wrong drop animates back to the entry whose index is the option's name.
+	/// Start positions of the three drag options, captured at Start and again in Generate_Random
+	/// after they are shuffled; a wrong drop animates back to the entry whose index is the option's
+	/// name.
 	/// </summary>
 	private Vector3[] OPos_TransDrag=new Vector3[3];
 	/// <summary>
@@ -65,6 +66,10 @@ public class MiniGame3 : MonoBehaviour {
 		TouchDragManager.Instance.SetCamera(Camera.main);
 		// Captured once so every drop and reset can return to the same base scale.
 		Actual_Scale=Trans_Drag[0].localScale;
+		for(int i=0;i<Trans_Drag.Length;i++)
+		{
+			OPos_TransDrag[i]=Trans_Drag[i].localPosition;
+		}
 
 		// Handler
 		
@@ -98,8 +103,8 @@ public class MiniGame3 : MonoBehaviour {
 		StopAllCoroutines();
 		for(int i=0;i<3;i++)
 		{
-			// Uses the positions saved by the last Generate_Random; before the first round they
-			// are still zero.
+			// Uses the positions saved by the last Generate_Random, or at Start before the first
+			// round.
 			Trans_Drag[i].localPosition=OPos_TransDrag[i];
 			Trans_Drag[i].localScale=Actual_Scale;
 			Trans_Drag[i].GetComponent<Collider>().enabled=true;

@@ -155,7 +155,7 @@ public class MiniGame4 : MonoBehaviour {
 			{
 				no=rs.Next(start,end);
 				bool found=false;
-				for(int i=0;i<total_number;i++)
+				for(int i=0;i<count;i++)
 				{
 					if(array[i]==no)
 					{

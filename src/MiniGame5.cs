@@ -162,7 +162,9 @@ public class MiniGame5 : MonoBehaviour {
 		float nx=tex_Numbers[rno].width;
 		float ny=tex_Numbers[rno].height;
 		trsns_BtnNumber.localScale=new Vector3(nx/100,ny/100,1);
-		StartCoroutine(Fill_Number());
+		// A fill still running for the last number shares _Cutoff, so it stops first.
+		StopCoroutine("Fill_Number");
+		StartCoroutine("Fill_Number");
 	}
 
 	/// <summary>
@@ -189,6 +191,8 @@ public class MiniGame5 : MonoBehaviour {
 	/// </summary>
 	IEnumerator Change_NoColor()
 	{
+		// Input is off from the tap, through the fill, until DiceAnimation ends.
+		InputX.enabled=false;
 		// hide dice
 		for(int i=0;i<4;i++)
 		{
@@ -353,7 +357,7 @@ public class MiniGame5 : MonoBehaviour {
 			{
 				no=rs.Next(start,end);
 				bool found=false;
-				for(int i=0;i<total_number;i++)
+				for(int i=0;i<count;i++)
 				{
 					if(array[i]==no)
 					{

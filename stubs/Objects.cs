@@ -190,6 +190,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { Player.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Invocation { owner = this, methodName = methodName, due = Player.time + time - Player.Epsilon }); }
+		public void CancelInvoke(string methodName) { Player.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

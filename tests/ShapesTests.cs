@@ -89,7 +89,10 @@ namespace Tests
 		public void Addition_machine_drops_both_counts_and_takes_the_sum()
 		{
 			Open(3);
+			Transform[] drag = Play.Get<MiniGame3>("MiniGame3").Trans_Drag;
+			float[] across = drag.Select(t => t.localPosition.x).ToArray();
 			Play.Do("tap Button_Handle", "wait 9");
+			Assert.Equal(across, drag.Select(t => t.localPosition.x));
 			int left = int.Parse(Play.Get<TextMesh>("Count0").text), right = int.Parse(Play.Get<TextMesh>("Count1").text);
 			Assert.Equal(left, Shown(Play.Obj("LeftBox").transform));
 			List<string> options = Enumerable.Range(0, 3).Select(i => Play.Obj("MiniGame3/" + i + "/Number").GetComponent<TextMesh>().text).ToList();
