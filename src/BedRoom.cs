@@ -98,15 +98,19 @@ public class BedRoom : MonoBehaviour {
 		SchoolDress.SetActive(false);
 		Shoes = GameObject.FindGameObjectWithTag("Shoes");
 		Shoes.SetActive(false);
-		// Start is called here by hand as well as by Unity. When the scene first loads, the state
-		// setup and its Invokes can therefore run twice.
+		// Start is called here by hand as well as by Unity; only the first call sets the state up.
 		Start();
 	}
 
 	
 
 
+	bool Started;
+
 	void Start() {
+		if(Started)
+			return;
+		Started = true;
 		// BackHome takes priority over LegsDone, so the evening return wins even when LegsDone is
 		// still set.
 		if(StreetView.BackHome){
