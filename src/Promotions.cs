@@ -9,6 +9,8 @@ public class Promotions : MonoBehaviour {
 	public Renderer moreRenderer;
 	
 	void Awake () {
+		// The home scene opens on character selection exactly when BackHomeBool is set.
+		isLevelScreen=UIController.BackHomeBool;
 	}
 	
 	void Start (){
@@ -24,8 +26,7 @@ public class Promotions : MonoBehaviour {
 	// Show more Button
 	IEnumerator SetMore(){
 		
-		// Before Update has run, this reads the static value left from earlier, not the current
-		// screen.
+		// Before Update has run, this reads the value Awake set for the screen this load opens on.
 		if(!isLevelScreen)
 		{	
             PRIDALINExitPopupInteraction.HomeViewStarted();

@@ -644,8 +644,8 @@ public class StreetView : MonoBehaviour
 
 		Animation2D.DoAnimate(BusDoor,new Vector3(-0.68f,3.37f,-2.93f),Animation2D.AnimationMode.LocalPosition,false,0f,SimpleCurve,1);
 		// The 2 matches the one-second door close and leaves it time to finish before the bus
-		// drives off. The 4.5-second wait below then covers a 4-second move that begins after that
-		// 2.
+		// drives off. The 4.5-second wait below ends 2.5 s into that 4-second move, so the sound
+		// stops and the room loads as the bus drives away, as at school.
 		Animation2D.DoAnimate(Bus,new Vector3(117.3f,-3.44f,22f),Animation2D.AnimationMode.LocalPosition,false,2,SimpleCurve,4);
 
 		yield return new WaitForSeconds(4.5f);
