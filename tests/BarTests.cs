@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 32: the button bar kept across scenes, and ButtonScript.</summary>
+	/// <summary>The button bar kept across scenes, and ButtonScript.</summary>
 	public class BarTests
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 13-15: the toilet, brushing teeth and the bath.</summary>
+	/// <summary>The toilet, brushing teeth and the bath.</summary>
 	public class BathRoomTests
 	{
 		static void ToToilet()

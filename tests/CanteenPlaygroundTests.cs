@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 28-31: lunch in the canteen, the playground's ground and rides, and going home.</summary>
+	/// <summary>Lunch in the canteen, the playground's ground and rides, and going home.</summary>
 	public class CanteenPlaygroundTests
 	{
 		[Fact]

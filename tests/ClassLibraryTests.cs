@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 19, 20 and 27: the classroom and the library.</summary>
+	/// <summary>The classroom and the library.</summary>
 	public class ClassLibraryTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 1-9: the "Home" scene.</summary>
+	/// <summary>The "Home" scene.</summary>
 	public class HomeTests
 	{
 		[Fact]

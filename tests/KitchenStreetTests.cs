@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 16-18: breakfast, the bus to school and the bus home.</summary>
+	/// <summary>Breakfast, the bus to school and the bus home.</summary>
 	public class KitchenStreetTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 10-12: the bedroom in the morning, after the bath and in the evening.</summary>
+	/// <summary>The bedroom in the morning, after the bath and in the evening.</summary>
 	public class RoomTests
 	{
 		static AudioSource ObjSource { get { return Play.Get<AudioSource>("ObjSource"); } }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 21-26: the mini-game hub and the five mini-games.</summary>
+	/// <summary>The mini-game hub and the five mini-games.</summary>
 	public class ShapesTests
 	{
 		static void Open(int game)
