@@ -3,7 +3,7 @@ using System.Collections;
 using PRIDALIN;
 
 /// <summary>
-/// B2 - Addition within 10
+/// Addition within 10
 /// /has two machines upper
 /// /Three boxes bottom
 /// /Two boxes generate upper and third box bottom
@@ -94,7 +94,7 @@ public class MiniGame3 : MonoBehaviour {
 		// Handler
 		trans_BtnHandle.localPosition=Pos_handelOff;
 		handelButton.GetComponent<Collider>().enabled=true;
-		(trans_BtnHandle.gameObject.GetComponent<Renderer>() as Renderer).material.SetFloat("_Glow",2f);
+		trans_BtnHandle.gameObject.GetComponent<Renderer>().material.SetFloat("_Glow",2f);
 
 		
 
@@ -266,7 +266,7 @@ public class MiniGame3 : MonoBehaviour {
 
 		// Handler / or next button
 		handelButton.GetComponent<Collider>().enabled=true;
-		(trans_BtnHandle.gameObject.GetComponent<Renderer>() as Renderer).material.SetFloat("_Glow",2f);
+		trans_BtnHandle.gameObject.GetComponent<Renderer>().material.SetFloat("_Glow",2f);
 
 		ps_Fullscreen3.Play ();
 	}
@@ -288,7 +288,7 @@ public class MiniGame3 : MonoBehaviour {
 		Animation2D.DoAnimate(trans_BtnHandle,Pos_handelOn,Animation2D.AnimationMode.LocalPosition,false,0.0f,animcurve_character,1,Vector3.one);
 		
 		handelButton.GetComponent<Collider>().enabled=false;
-		(trans_BtnHandle.gameObject.GetComponent<Renderer>() as Renderer).material.SetFloat("_Glow",0f);
+		trans_BtnHandle.gameObject.GetComponent<Renderer>().material.SetFloat("_Glow",0f);
 
 	}
 	void Update () 

@@ -3,7 +3,7 @@ using System.Collections;
 using PRIDALIN;
 
 /// <summary>
-/// B3 - Combination -LtoR
+/// Combination -LtoR
 /// /there is zoom animations and combine
 /// </summary>
 public class MiniGame4 : MonoBehaviour {

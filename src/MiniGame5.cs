@@ -3,7 +3,7 @@ using System.Collections;
 using PRIDALIN;
 
 /// <summary>
-/// B4 - Counting - Numbers 1-19
+/// Counting - Numbers 1-19
 /// /show obj texture
 /// /shows on number click dice spawn
 /// </summary>
@@ -140,11 +140,11 @@ public class MiniGame5 : MonoBehaviour {
 		{
 			// enabled
 			g.GetComponent<Collider>().enabled=true;
-			(g.transform.GetChild(0).GetComponent<MeshRenderer>()as MeshRenderer).material.SetColor("_Color",new Color(1,1,1,1));
+			g.transform.GetChild(0).GetComponent<MeshRenderer>().material.SetColor("_Color",new Color(1,1,1,1));
 		}else{
 			// disable
 			g.GetComponent<Collider>().enabled=false;
-			(g.transform.GetChild(0).GetComponent<MeshRenderer> () as MeshRenderer).material.SetColor("_Color",new Color(1,1,1,0.5f));
+			g.transform.GetChild(0).GetComponent<MeshRenderer> ().material.SetColor("_Color",new Color(1,1,1,0.5f));
 		}
 	}
 	/// <summary>
