@@ -264,16 +264,14 @@ public class Playground : MonoBehaviour {
 	/// </summary>
 	private void LateUpdate(){
 		if (CrouselRotate) {
-			var deltaTime = Time.deltaTime;
-			RotateObjs.Rotate (0f, deltaTime * 160f, 0f);
+			RotateObjs.Rotate (0f, Time.deltaTime * 160f, 0f);
 		} else {
 			if (userClicked) {
 				// The window around 115 degrees is 161*dt on each side, wider than one frame's
 				// step of 160*dt, so the spin cannot jump past it. localEulerAngles.y stays within
 				// 0 to 360, so the comparison does not wrap.
 				if (Mathf.Abs (RotateObjs.localEulerAngles.y - 115f) > (Time.deltaTime * 161)) {
-					var deltaTime = Time.deltaTime;
-					RotateObjs.Rotate (0f, deltaTime * 160f, 0f);
+					RotateObjs.Rotate (0f, Time.deltaTime * 160f, 0f);
 				} else {
 					slowingDown = true;
 					startAngle = RotateObjs.localEulerAngles.y;
