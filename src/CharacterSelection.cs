@@ -45,7 +45,7 @@ public class CharacterSelection : MonoBehaviour
 	public AudioClip[] Boy;
 	public AudioClip[] Girl;
 	 public bool CharSelScreen;
-    private Renderer red;
+    private Renderer moreRenderer;
 	public bool MorePopUp = false;
 	public bool ExitPopUp = false;
 	public static int screen_id = 0; 
@@ -55,7 +55,7 @@ public class CharacterSelection : MonoBehaviour
     public static CharacterSelection Instance;
 	void Start() 
 	{ 
-		red = MoreButton.GetComponent<Renderer>();
+		moreRenderer = MoreButton.GetComponent<Renderer>();
 		// Returning from the classroom skips the intro flight and opens straight on character
 		// selection.
 		if(UIController.BackHomeBool)
@@ -297,7 +297,7 @@ public class CharacterSelection : MonoBehaviour
 	{
 		CharSelScreen = false;
 		MoreButton.SetActive(true);
-		MoreButtonManager.instance.SetMoreButton(red);
+		MoreButtonManager.instance.SetMoreButton(moreRenderer);
 		PRIDALINExitPopupInteraction.HomeViewStarted();
 		PRIDALIN.Promotion.PRIDALINPromotion.Instance.AtGameStart();
 		Invoke("ShowHomeAlert",1f);

@@ -127,16 +127,16 @@ public class MiniGame2 : MonoBehaviour
         mat_props.mainTexture = tex_props[Random.Range(0, 3)];
         for (int a = 0; a < parent.childCount; a++)
         {
-            GameObject trans1 = parent.GetChild(a).gameObject;
+            GameObject child = parent.GetChild(a).gameObject;
             // The first no children are shown and the rest hidden. If no exceeds childCount, all
             // children show.
             if (a >= no)
             {
-                trans1.SetActive(false);
+                child.SetActive(false);
             }
             else
             {
-                trans1.SetActive(true);
+                child.SetActive(true);
             }
         }
     }

@@ -90,7 +90,7 @@ public class MiniGame4 : MonoBehaviour {
 	/// Reveal effect: _Inner stays at -0.1 briefly, then rises 0.05 per frame until it passes 1.3,
 	/// about 29 frames.
 	/// </summary>
-	IEnumerator TransactionEffect(Material mat)
+	IEnumerator TransitionEffect(Material mat)
 	{
 		centerx=Random.Range(0f,1f);
 		yield return new WaitForSeconds(0.1f);
@@ -104,29 +104,29 @@ public class MiniGame4 : MonoBehaviour {
 			yield return null;
 		}
 	}
-	public IEnumerator _Common_Popup_Anim(GameObject trans,bool flag)
+	public IEnumerator _Common_Popup_Anim(GameObject popup,bool show)
 	{
-		if(flag)
+		if(show)
 		{
 			// Both layers start hidden so no picture shows before its reveal.
 			mat_props.SetFloat("_Inner",-0.1f);
 			mat_color.SetFloat("_Inner",-0.1f);
-			trans.SetActive(true);
-			Animation2D.DoAnimate(trans.transform,Vector3.one,Animation2D.AnimationMode.LocalScale,false,0,animcurvepopup,0.3f,Vector3.one);
+			popup.SetActive(true);
+			Animation2D.DoAnimate(popup.transform,Vector3.one,Animation2D.AnimationMode.LocalScale,false,0,animcurvepopup,0.3f,Vector3.one);
 			// Input stays off until the background reveal has finished and the props reveal has
 			// started.
 			InputX.enabled=false;
 			// The background is revealed fully before the props reveal begins.
-			yield return StartCoroutine(TransactionEffect(mat_color));//background texture
-			StartCoroutine(TransactionEffect(mat_props));// props texture
+			yield return StartCoroutine(TransitionEffect(mat_color));//background texture
+			StartCoroutine(TransitionEffect(mat_props));// props texture
 			yield return new WaitForSeconds(0.1f);
 			InputX.enabled=true;
 		}else{
 			InputX.enabled=false;
-			Animation2D.DoAnimate(trans.transform,Vector3.zero,Animation2D.AnimationMode.LocalScale,false,0,animcurvepopup,0.3f,Vector3.one);
+			Animation2D.DoAnimate(popup.transform,Vector3.zero,Animation2D.AnimationMode.LocalScale,false,0,animcurvepopup,0.3f,Vector3.one);
 			// Waits out the 0.3 s shrink before deactivating the window.
 			yield return new WaitForSeconds(0.3f);
-			trans.SetActive(false);
+			popup.SetActive(false);
 			InputX.enabled=true;
 			Color_Buttons.SetActive(true);
 		}

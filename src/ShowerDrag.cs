@@ -10,7 +10,7 @@ public class ShowerDrag : MonoBehaviour
     Transform _trans;
     Vector3 StartPos;
     Transform ChildObj;
-    float xxx;
+    float TimeShowering;
     // Use this for initialization
     void OnEnable()
     {
@@ -45,7 +45,7 @@ public class ShowerDrag : MonoBehaviour
         {
             // Each drag frame adds 0.5, so more than 20 drag frames (21 give 10.5) pass the >10
             // check on release.
-            xxx += 0.5f;
+            TimeShowering += 0.5f;
         }
         // The 15 pixel lift keeps the object slightly above the pointer.
         var curScreenPoint = new Vector3(PRIDALIN.InputX.mousePosition.x, PRIDALIN.InputX.mousePosition.y + 15, screenPoint.z);
@@ -58,7 +58,7 @@ public class ShowerDrag : MonoBehaviour
 		ChildObj.gameObject.SetActive(false);
         if (Bathroom.LegsDone)
         {
-            if (xxx > 10)
+            if (TimeShowering > 10)
             {
                 Invoke("CallthisLate",2f);
                 // Disabling the collider stops a new grab during the 2 s delay, so OutOfTub is

@@ -19,7 +19,7 @@ public class Swing_Manager : MonoBehaviour {
 	Vector3 final;
 	Vector3 endpos, startpos;
 	float length;
-	bool SW;
+	bool Swiped;
 	
 	void Awake()
 	{
@@ -59,14 +59,14 @@ public class Swing_Manager : MonoBehaviour {
 			Playground.Instance.MainAnimator.SetInteger ("Jhula", 1);
 			final = Vector3.zero;
 			length = 0;
-			SW = false;
+			Swiped = false;
 			startpos = new Vector3 (Input.GetTouch (0).position.x, 0, Input.GetTouch (0).position.y);
 		} 
 		
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved) {
 			Playground.Instance.MainAnimator.SetInteger ("Jhula", 1);
-			SW = true;
-			SW = false;
+			Swiped = true;
+			Swiped = false;
 			// Grows by 1 per second of finger movement, so about one second of dragging takes
 			// factor from 0 to near 1.
 			if (Instance.factor < 0.999f) {
@@ -75,19 +75,19 @@ public class Swing_Manager : MonoBehaviour {
 		}
 		
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Canceled) {
-			SW = false;
+			Swiped = false;
 			Playground.Instance.MainAnimator.SetInteger ("Jhula", 0);
 		}
 
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Stationary) {
 
 			Playground.Instance.MainAnimator.SetInteger ("Jhula", 0);
-			SW = false;
+			Swiped = false;
 		}
 		
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended) {
 			Playground.Instance.MainAnimator.SetInteger ("Jhula", 0);
-			if (SW) {
+			if (Swiped) {
 							
 				endpos = new Vector3 (Input.GetTouch (0).position.x, 0, Input.GetTouch (0).position.y);
 				final = endpos - startpos;

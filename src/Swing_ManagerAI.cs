@@ -14,7 +14,7 @@ public class Swing_ManagerAI : MonoBehaviour {
 	private Quaternion qStart, qEnd;	
 	Vector3 endpos, startpos;
 	float length;
-	bool SW;
+	bool Swiped;
 	
 	void Awake()
 	{
